@@ -63,7 +63,7 @@ public class canIgetsomebulletstonight : MonoBehaviour
         if (Regentimer >= 30)
         {
            GetComponentInParent<AvatarCom>().currentHealth += 10;
-           Mathf.Clamp(0, 500, (float)GetComponentInParent<AvatarCom>().currentHealth);
+           GetComponentInParent<AvatarCom>().currentHealth = Mathf.Clamp((float)GetComponentInParent<AvatarCom>().currentHealth, 0, 500);
         }
     }
 }
