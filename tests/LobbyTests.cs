@@ -59,3 +59,50 @@ public class LobbyTests : SceneTest
         Assert.NotEqual(taken, PhotonNetwork.CurrentRoom.Name);
     }
 }
+
+public class RoleTests : SceneTest
+{
+    [Fact]
+    public void TheSavedRoleBecomesTheAvatarsRole()
+    {
+        Playerinfo info = Role(3);
+        AvatarCom avatar = Avatar();
+        Engine.Frame();
+        Assert.Equal(3, info.role);
+        Assert.Equal(3, avatar.GetComponent<AvatarSetup>().returnchra());
+        Assert.Equal(3, avatar.myrole());
+    }
+
+    [Fact]
+    public void WithNothingSavedTheRoleIs0AndIsSaved()
+    {
+        Playerinfo info = new GameObject("PlayerInfo").AddComponent<Playerinfo>();
+        info.role = 2;
+        Engine.Frame();
+        Assert.Equal(0, Playerinfo.PI.role);
+        Assert.True(PlayerPrefs.HasKey("MyChar"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MyChar"));
+    }
+
+    [Fact]
+    public void ASecondPlayerinfoReplacesTheFirst()
+    {
+        Playerinfo first = Role(1);
+        Playerinfo second = Role(1);
+        Engine.Frame();
+        Assert.Same(second, Playerinfo.PI);
+        Assert.True(first.gameObject == null);
+    }
+}
+
+public class SceneTransitionTests : SceneTest
+{
+    [Fact]
+    public void StartTransitionSetsTheStartTrigger()
+    {
+        SceneTransition transition = new GameObject("Transition").AddComponent<SceneTransition>();
+        transition.transition = transition.gameObject.AddComponent<Animator>();
+        transition.startTransition();
+        Assert.True(transition.transition.GetBool("Start"));
+    }
+}

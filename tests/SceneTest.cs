@@ -1,5 +1,6 @@
 using Photon.Pun;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine and the server are static state: one test at a time, each on an empty scene.
@@ -12,5 +13,53 @@ public abstract class SceneTest
         Engine.Clear();
         PhotonNetwork.Disconnect();
         PlayerPrefs.DeleteAll();
+        Bullet("17mm", "bullets", 10);
+        Bullet("42mm", "bigbullets", 200);
     }
+
+    static void Bullet(string name, string tag, int AD)
+    {
+        GameObject prefab = new GameObject(name) { tag = tag };
+        prefab.AddComponent<Rigidbody>();
+        prefab.AddComponent<Collider>();
+        prefab.AddComponent<bulletinfo>().AD = AD;
+        Resources.Add(name, prefab);
+    }
+
+    // The lobby's choice: the role saved as "MyChar", read by Playerinfo at Start.
+    protected static Playerinfo Role(int role)
+    {
+        PlayerPrefs.SetInt("MyChar", role);
+        return new GameObject("PlayerInfo").AddComponent<Playerinfo>();
+    }
+
+    // A player's avatar; a remote one (IsMine false) gets its role from its owner's Tellrole.
+    protected static AvatarCom Avatar(int team = 0, int remoteRole = -1)
+    {
+        GameObject avatar = new GameObject("Avatar") { tag = "Avatar" };
+        avatar.AddComponent<Collider>();
+        PhotonView view = avatar.AddComponent<PhotonView>();
+        avatar.AddComponent<AvatarSetup>().maxHP = 500;
+        AvatarCom com = avatar.AddComponent<AvatarCom>();
+        com.Team = team;
+        com.runicTimer = new GameObject("RunicTimer").AddComponent<Text>();
+        com.Gametext = new GameObject("Gametext").AddComponent<Text>();
+        if (remoteRole >= 0)
+        {
+            view.IsMine = false;
+            view.RPC("Tellrole", RpcTarget.AllBuffered, remoteRole);
+        }
+        return com;
+    }
+
+    // A fired bullet reaching a trigger, as Unity's physics delivers it.
+    protected static Collider Hit(Component target, string prefab, string message = "OnTriggerEnter")
+    {
+        Collider bullet = Object.Instantiate((GameObject)Resources.Load(prefab)).GetComponent<Collider>();
+        target.gameObject.SendMessage(message, bullet);
+        return bullet;
+    }
+
+    protected static void Send(Component zone, string message, Component other) =>
+        zone.gameObject.SendMessage(message, other.GetComponent<Collider>());
 }

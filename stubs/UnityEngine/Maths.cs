@@ -61,18 +61,18 @@ namespace UnityEngine
         {
             get
             {
-                float m12 = 2 * (y * z - w * x), ex, ey, ez = 0;
-                ex = (float)Math.Asin(Mathf.Clamp(-m12, -1, 1));
-                if (Math.Abs(m12) < 0.9999f)
+                double m12 = 2.0 * (y * z - w * x), ex = -Math.Sign(m12) * Math.PI / 2, ey, ez = 0;
+                if (Math.Abs(m12) < 0.9999)
                 {
-                    ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                    ex = Math.Asin(-m12);
+                    ey = Math.Atan2(2.0 * (x * z + w * y), 1 - 2.0 * (x * x + y * y));
+                    ez = Math.Atan2(2.0 * (x * y + w * z), 1 - 2.0 * (x * x + z * z));
                 }
-                else ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+                else ey = Math.Atan2(-2.0 * (x * z - w * y), 1 - 2.0 * (y * y + z * z));
                 return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
             }
         }
-        static float Degrees(float radians) => ((radians * Mathf.Rad2Deg) % 360 + 360) % 360;
+        static float Degrees(double radians) => (float)((radians * 180 / Math.PI % 360 + 360) % 360);
     }
 
     public static class Mathf
