@@ -36,6 +36,7 @@ public abstract class SceneTest
     // A player's avatar; a remote one (IsMine false) gets its role from its owner's Tellrole.
     protected static AvatarCom Avatar(int team = 0, int remoteRole = -1)
     {
+        if (Playerinfo.PI == null) Role(0);
         GameObject avatar = new GameObject("Avatar") { tag = "Avatar" };
         avatar.AddComponent<Collider>();
         PhotonView view = avatar.AddComponent<PhotonView>();
@@ -52,12 +53,12 @@ public abstract class SceneTest
         return com;
     }
 
-    // A fired bullet reaching a trigger, as Unity's physics delivers it.
-    protected static Collider Hit(Component target, string prefab, string message = "OnTriggerEnter")
+    // A bullet in flight reaching a trigger, as Unity's physics delivers it.
+    protected static void Hit(Component target, string prefab)
     {
         Collider bullet = Object.Instantiate((GameObject)Resources.Load(prefab)).GetComponent<Collider>();
-        target.gameObject.SendMessage(message, bullet);
-        return bullet;
+        bullet.attachedRigidbody.velocity = new Vector3(0, 0, 20);
+        target.gameObject.SendMessage("OnTriggerEnter", bullet);
     }
 
     protected static void Send(Component zone, string message, Component other) =>
