@@ -53,6 +53,16 @@ public abstract class SceneTest
         return com;
     }
 
+    // The player's own avatar, of that role, standing in a zone.
+    protected static AvatarCom Inside(Component zone, int role)
+    {
+        Role(role);
+        AvatarCom avatar = Avatar();
+        Engine.Frame();
+        Send(zone, "OnTriggerStay", avatar);
+        return avatar;
+    }
+
     // A bullet in flight reaching a trigger, as Unity's physics delivers it.
     protected static void Hit(Component target, string prefab)
     {

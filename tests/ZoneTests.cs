@@ -9,19 +9,10 @@ public class RegenTests : SceneTest
 
     public RegenTests() => zone = new GameObject("Regen").AddComponent<regen>();
 
-    AvatarCom Inside(int role)
-    {
-        Role(role);
-        AvatarCom avatar = Avatar();
-        Engine.Frame();
-        Send(zone, "OnTriggerStay", avatar);
-        return avatar;
-    }
-
     [Fact]
     public void InsideTheAvatarHealsUntilFullAndLeavingStopsIt()
     {
-        AvatarCom avatar = Inside(0);
+        AvatarCom avatar = Inside(zone, 0);
         Assert.True(avatar.nearRegen);
         avatar.currentHealth = 450;
         Send(zone, "OnTriggerEnter", avatar);
@@ -41,7 +32,7 @@ public class RegenTests : SceneTest
     [Fact]
     public void Role5PressingOGets500AmmoAfterFiveSecondsOnce()
     {
-        AvatarCom avatar = Inside(5);
+        AvatarCom avatar = Inside(zone, 5);
         Input.Press(KeyCode.O);
         Send(zone, "OnTriggerStay", avatar);
         Engine.Run(4.9f);
@@ -57,7 +48,7 @@ public class RegenTests : SceneTest
     [Fact]
     public void AnotherRolePressingOGetsNothing()
     {
-        AvatarCom avatar = Inside(2);
+        AvatarCom avatar = Inside(zone, 2);
         Input.Press(KeyCode.O);
         Send(zone, "OnTriggerStay", avatar);
         Engine.Run(6);
@@ -112,9 +103,7 @@ public class IslandTests : SceneTest
 
     AvatarCom PressUAtTheFoot(int role)
     {
-        Role(role);
-        AvatarCom avatar = Avatar();
-        Engine.Frame();
+        AvatarCom avatar = Inside(foot, role);
         Input.Press(KeyCode.U);
         Send(foot, "OnTriggerStay", avatar);
         return avatar;
