@@ -50,26 +50,27 @@ public class BaseTests : SceneTest
     {
         Hit(stationPlate, "17mm");
         Assert.Equal(2000 - 10, station.basehealth);
+        Engine.Frame();
+        Assert.Empty(GameObject.FindGameObjectsWithTag("bullets"));
         Hit(stationPlate, "42mm");
         Assert.Equal(1990 - 400, station.basehealth);
         Hit(bottomPlate, "42mm");
-        Assert.Equal(1590 - 600 - 400, station.basehealth);
+        Assert.Equal(1590 - 600, station.basehealth);
 
         GameObject can = new GameObject("Can") { tag = "mycan" };
         can.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 1);
         Send(stationPlate, "OnTriggerEnter", can.AddComponent<Collider>());
-        Assert.Equal(590, station.basehealth);
+        Assert.Equal(990, station.basehealth);
         can.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 2);
         Send(stationPlate, "OnTriggerEnter", can.AddComponent<Collider>());
-        Assert.Equal(590 - 1250, station.basehealth);
+        Assert.Equal(990 - 1250, station.basehealth);
     }
 
     [Fact]
     public void TheBaseFallsOnceItsStationIsDownAndTheGameEnds()
     {
         Assert.Equal("Invulnerable", bar.text);
-        Hit(bottomPlate, "42mm");
-        Hit(bottomPlate, "42mm");
+        for (int i = 0; i < 4; i++) Hit(bottomPlate, "42mm");
         Engine.Run(0.04f);
         Assert.False(enemyBase.Isinvuln());
         Assert.Equal("5000", bar.text);

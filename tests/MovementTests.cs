@@ -26,11 +26,12 @@ public class MovementTests : SceneTest
 
         Input.Press(KeyCode.P);
         Input.Press(KeyCode.Space);
-        Engine.Frame();
+        Engine.Frame(0.01f); // a frame with no physics step: the keys are still taken at the next one
+        Engine.Frame(0.01f);
         Assert.Equal(180, mover.transform.eulerAngles.y, 2);
         Assert.Equal(0.04f, mover.transform.position.y, 4);
         Engine.Frame();
-        Assert.Equal(0.04f, mover.transform.position.y, 4);
+        Assert.Equal(0.08f, mover.transform.position.y, 4);
     }
 
     [Fact]

@@ -6,13 +6,18 @@ using Xunit;
 
 public class RuneTests : SceneTest
 {
-    readonly powerunemain main;
+    powerunemain main;
     readonly powerune[] runes = new powerune[5];
 
     public RuneTests()
     {
         PhotonNetwork.ConnectUsingSettings();
         PhotonNetwork.CreateRoom("Arena", new RoomOptions());
+        Build();
+    }
+
+    void Build()
+    {
         main = new GameObject("PowerRune").AddComponent<powerunemain>();
         main.gameObject.AddComponent<PhotonView>();
         Engine.Set(main, "fronback", true);
@@ -54,6 +59,19 @@ public class RuneTests : SceneTest
         Assert.True(front.doubledamage);
         Engine.Run(0.5f);
         Assert.False(front.doubledamage);
+        Engine.Run(5);
+        Assert.Single(Lit(Color.green));
+    }
+
+    [Fact]
+    public void OnAClientThatIsNotTheMasterAHitScoresToo()
+    {
+        PhotonNetwork.LeaveRoom();
+        Build();
+        runes[0].Rune_Turned_On(); // the master's pick, as its RPC arrives
+        Hit(runes[0], "17mm");
+        Assert.Equal(1, main.howmanyhit());
+        Assert.Single(Lit(Color.green));
     }
 
     [Fact]

@@ -39,7 +39,7 @@ public class SentryTests : SceneTest
     [Fact]
     public void TheNearestEnemyInRangeIsFiredOnWhileTheSentryPatrols()
     {
-        Enters(1, 0);
+        AvatarCom near = Enters(1, 0);
         Enters(1, -13);
         Engine.Run(0.04f);
         GameObject[] shots = Shots();
@@ -55,6 +55,10 @@ public class SentryTests : SceneTest
         Assert.NotEqual(before.x, after.x);
         Assert.InRange(after.x, -3.1f, 0.22f);
         Assert.Equal("(1.40, -10.94)", $"({after.y:F2}, {after.z:F2})");
+
+        Object.Destroy(near.gameObject);
+        Engine.Run(0.2f);
+        Assert.Single(range.Players);
     }
 
     [Fact]
@@ -80,6 +84,7 @@ public class SentryTests : SceneTest
         for (int i = 0; i < 3; i++) Hit(sentry, "42mm");
         Engine.Frame();
         Assert.Equal("*_*", health.text);
+        Assert.Equal(0, sentry.GetComponent<railspherecombat>().currentHealth);
         Vector3 stopped = sentry.transform.position;
         Enters(1, -13);
         Engine.Run(0.5f);

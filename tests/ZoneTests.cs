@@ -79,10 +79,11 @@ public class CooldownZoneTests : SceneTest
         zone.state = 2;
         AvatarCom engineer = Avatar(0, 4), far = Avatar(0, 1);
         far.transform.position = new Vector3(5, 0, 0);
+        avatar.runicTimer = null;
         Engine.Frame();
         Send(zone, "OnTriggerEnter", avatar);
-        Assert.True(avatar.ammo > 0);
-        Assert.True(engineer.ammotogive > 0);
+        Assert.Equal(3, avatar.ammo);
+        Assert.Equal(3, engineer.ammotogive);
         Assert.Equal(0, engineer.ammo);
         Assert.Equal(0, far.ammo);
     }
@@ -125,9 +126,12 @@ public class IslandTests : SceneTest
         Assert.Equal("Leave the area to stop getting bullets", avatar.Gametext.text);
         Engine.Run(6.1f);
         Assert.Equal(16, avatar.ammo);
+        Send(top, "OnTriggerExit", Object.Instantiate((GameObject)Resources.Load("17mm")).GetComponent<Collider>());
+        Engine.Run(3);
+        Assert.Equal(24, avatar.ammo);
         Send(top, "OnTriggerExit", avatar);
         Engine.Run(6);
-        Assert.Equal(16, avatar.ammo);
+        Assert.Equal(24, avatar.ammo);
         Assert.Equal("", avatar.Gametext.text);
         Assert.Equal("", avatar.runicTimer.text);
     }
@@ -159,9 +163,10 @@ public class HandOverTests : SceneTest
     public void NextToAnotherAvatarUPutsACubeInTheRoom()
     {
         Send(avatar, "OnTriggerEnter", Avatar(0, 1));
+        Send(avatar, "OnTriggerExit", Object.Instantiate((GameObject)Resources.Load("17mm")).GetComponent<Collider>());
         Assert.Equal("Pres U to give bullets", avatar.Gametext.text);
         Input.Press(KeyCode.U);
-        Engine.Frame();
+        Engine.Frame(0.01f); // a frame with no physics step
         GameObject cube = GameObject.FindGameObjectsWithTag("Cube").Single();
         Assert.Equal("Cube(Clone)", cube.name);
         Engine.Run(0.35f);

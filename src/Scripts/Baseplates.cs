@@ -19,7 +19,7 @@ public class Baseplates : MonoBehaviour
                 BP.GetComponentInParent<Base>().TakeDamage(other.GetComponent<bulletinfo>().AD * 3);
             }
         }
-        if(other.tag == "mycan" && other.attachedRigidbody != null)
+        else if(other.tag == "mycan" && other.attachedRigidbody != null)
         {
             if (other.attachedRigidbody.velocity.magnitude >= 2)
             {
@@ -41,7 +41,7 @@ public class Baseplates : MonoBehaviour
                 BP.GetComponentInParent<Base>().TakeDamage(other.GetComponent<bulletinfo>().AD);
             }
         } 
-        Destroy(other);
+        Destroy(other.gameObject);
     }
 
 

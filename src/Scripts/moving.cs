@@ -5,13 +5,21 @@ public class moving : MonoBehaviour
     public Rigidbody rb;
     public float muti;
     public Camera Camdirect;
+    bool turn, hop;
     // Update is called once per frame
+    void Update()
+    {
+        turn |= Input.GetKeyDown(KeyCode.P);
+        hop |= Input.GetKeyDown("space");
+    }
+
     void FixedUpdate()
     {
 
-        if (Input.GetKeyDown(KeyCode.P))
+        if (turn)
         {
             rb.rotation *= Quaternion.Euler(0, 180, 0);
+            turn = false;
         }
         
         if (Input.GetKey("a"))
@@ -30,13 +38,14 @@ public class moving : MonoBehaviour
         {
             rb.AddForce(-Camdirect.transform.forward * muti * Time.deltaTime);
         }
-        if (Input.GetKeyDown("space"))
+        if (hop)
         {
             rb.AddForce(0, 100, 0);
+            hop = false;
         }
         else
         {
-            rb.velocity = Vector3.zero;
+            rb.velocity = new Vector3(0, rb.velocity.y, 0);
         }
 
     }

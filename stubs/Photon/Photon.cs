@@ -122,6 +122,8 @@ namespace Photon.Pun
             return clone;
         }
 
+        public static void Destroy(GameObject targetGo) => UnityEngine.Object.Destroy(targetGo); // this client's view is the room's
+
         static void Callback(Action<MonoBehaviourPunCallbacks> call)
         {
             foreach (MonoBehaviourPunCallbacks target in Engine.Live<MonoBehaviourPunCallbacks>()) call(target);

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Photon.Pun;
 
@@ -18,14 +19,20 @@ public class canIgetsomebulletstonight : MonoBehaviour
         InvokeRepeating("WarmogsProc", 0, 1);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if(Input.GetKeyDown(KeyCode.U) && NearPlayer == true)
         {
             TransferCube = PhotonNetwork.Instantiate("Cube", transform.position, transform.rotation);
-            Destroy(TransferCube, 0.3f);
+            StartCoroutine("RemoveCube", TransferCube);
 
         }
+    }
+
+    IEnumerator RemoveCube(GameObject cube)
+    {
+        yield return new WaitForSeconds(0.3f);
+        PhotonNetwork.Destroy(cube);
     }
 
     void OnTriggerEnter(Collider other)
@@ -50,6 +57,7 @@ public class canIgetsomebulletstonight : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
+        if(other.tag == "Avatar")
         {
             GetComponentInParent<AvatarCom>().Gametext.text = "";
             NearPlayer = false;

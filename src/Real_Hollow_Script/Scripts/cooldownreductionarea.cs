@@ -32,9 +32,11 @@ public class cooldownreductionarea : MonoBehaviour
 
 
                 case 2:
-                    other.GetComponent<AvatarCom>().runicTimer.text = "";
+                    if (other.GetComponent<AvatarCom>().runicTimer != null)
+                    {
+                        other.GetComponent<AvatarCom>().runicTimer.text = "";
+                    }
                     Collider[] TeamPlayers = Physics.OverlapSphere(transform.position, 3f);
-                    foreach (Collider col in TeamPlayers)
                     {
                         foreach(Collider colx in TeamPlayers)
                         {

@@ -32,7 +32,7 @@ public class railspherecombat : MonoBehaviour
     void Update()
     {
         
-        Mathf.Clamp(currentHealth, 0, 600);
+        currentHealth = Mathf.Clamp(currentHealth, 0, 600);
 
     }
 

@@ -36,6 +36,11 @@ public class sentry_detection : MonoBehaviour
                 float currentShortest = 0;
                 foreach (GameObject z in Players)
                 {
+                    if (z == null)
+                    {
+                        shortest = Players.IndexOf(z);
+                        break;
+                    }
                     float distance = Mathf.Abs(Vector3.Distance(z.transform.position, Sentry.transform.position));
                     if (currentShortest == 0)
                     {

@@ -42,9 +42,9 @@ public class topoftheisland : MonoBehaviour
         {
             other.GetComponent<AvatarCom>().runicTimer.text = "";
             other.GetComponent<AvatarCom>().Gametext.text = "";
+            StopCoroutine("GiveBullets");
+            Started = false;
         }
-        StopCoroutine("GiveBullets");
-        Started = false;
     }
 
     IEnumerator GiveBullets(Collider other)

@@ -52,6 +52,7 @@ public class powerune : MonoBehaviour
     {
         MS.material.color = Color.red;
         mymat.SetColor("_EmissionColor", Color.red);
+        ifImhit = true;
     }
 
     [PunRPC]
@@ -118,6 +119,11 @@ public class powerune : MonoBehaviour
         yield return new WaitForSeconds(60f);
         PV.RPC("TurnbacktoWhite", RpcTarget.All);
         ifImhit = false;
+        if (PhotonNetwork.IsMasterClient)
+        {
+            PM.CancelInvoke("Pickone");
+            PM.InvokeRepeating("Pickone", 2, 2);
+        }
         StopCoroutine("blingbling");
     }
 }

@@ -16,11 +16,10 @@ public class powerunemain : MonoBehaviour
     void Start()
     {
         numhit = 0;
-        
+        PV = GetComponent<PhotonView>();
 
         if (PhotonNetwork.IsMasterClient)
         {
-            PV = GetComponent<PhotonView>();
             selectedrune = Random.Range(0, 4);
             
             InvokeRepeating("Pickone", 0, 2);
