@@ -63,10 +63,13 @@ public abstract class SceneTest
         return avatar;
     }
 
+    // A bullet put in the scene from its prefab.
+    protected static Collider Spawn(string prefab) => Object.Instantiate((GameObject)Resources.Load(prefab)).GetComponent<Collider>();
+
     // A bullet in flight reaching a trigger, as Unity's physics delivers it.
     protected static void Hit(Component target, string prefab)
     {
-        Collider bullet = Object.Instantiate((GameObject)Resources.Load(prefab)).GetComponent<Collider>();
+        Collider bullet = Spawn(prefab);
         bullet.attachedRigidbody.velocity = new Vector3(0, 0, 20);
         target.gameObject.SendMessage("OnTriggerEnter", bullet);
     }

@@ -126,7 +126,7 @@ public class IslandTests : SceneTest
         Assert.Equal("Leave the area to stop getting bullets", avatar.Gametext.text);
         Engine.Run(6.1f);
         Assert.Equal(16, avatar.ammo);
-        Send(top, "OnTriggerExit", Object.Instantiate((GameObject)Resources.Load("17mm")).GetComponent<Collider>());
+        Send(top, "OnTriggerExit", Spawn("17mm"));
         Engine.Run(3);
         Assert.Equal(24, avatar.ammo);
         Send(top, "OnTriggerExit", avatar);
@@ -163,7 +163,7 @@ public class HandOverTests : SceneTest
     public void NextToAnotherAvatarUPutsACubeInTheRoom()
     {
         Send(avatar, "OnTriggerEnter", Avatar(0, 1));
-        Send(avatar, "OnTriggerExit", Object.Instantiate((GameObject)Resources.Load("17mm")).GetComponent<Collider>());
+        Send(avatar, "OnTriggerExit", Spawn("17mm"));
         Assert.Equal("Pres U to give bullets", avatar.Gametext.text);
         Input.Press(KeyCode.U);
         Engine.Frame(0.01f); // a frame with no physics step
