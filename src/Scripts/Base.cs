@@ -80,7 +80,7 @@ public class Base : MonoBehaviour
         {
             allPlayers[i].GetComponent<AvatarCom>().Gametext.text = "Game over, Disconnecting in a moment.";
         }
-        StartCoroutine(Waitfor10Seconds());
+        StartCoroutine(Waitfor8Seconds());
         for (int i = 0; i < allPlayers.Length; i++)
         {
 
@@ -111,7 +111,7 @@ public class Base : MonoBehaviour
         Invuln = state;
     }
 
-    IEnumerator Waitfor10Seconds()
+    IEnumerator Waitfor8Seconds()
     {
         yield return new WaitForSeconds(8f);
     }

@@ -22,7 +22,7 @@ public class uptheisland : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.U))
             {
                 Debug.Log("You can you up nibba");
-                StartCoroutine("TakeFiveSeconds", other);
+                StartCoroutine("TakeSevenSeconds", other);
             }
 
         }
@@ -36,15 +36,15 @@ public class uptheisland : MonoBehaviour
             other.GetComponent<AvatarCom>().closenough(false);
             other.GetComponent<AvatarCom>().Gametext.text = "";
         }
-        StopCoroutine("TakeFiveSeconds");
+        StopCoroutine("TakeSevenSeconds");
     }
 
-    IEnumerator TakeFiveSeconds(Collider other)
+    IEnumerator TakeSevenSeconds(Collider other)
     {
         other.GetComponent<AvatarCom>().Gametext.text = "Just imagine it's going up. \n Give it 7 seconds.";
         yield return new WaitForSeconds(7);
         other.GetComponent<AvatarCom>().Gametext.text = "";
         other.transform.position = tops.position;
-        StopCoroutine("TakeFiveSeconds");
+        StopCoroutine("TakeSevenSeconds");
     }
 }
