@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class Basehealthbar : MonoBehaviour
 {
-    TextMesh bruh;
+    TextMesh healthText;
     public Base Besa;
 
     private int timescalled;
     void Start()
     {
         timescalled = 0;
-        bruh = GetComponent<TextMesh>();
+        healthText = GetComponent<TextMesh>();
     }
 
     // Update is called once per frame
@@ -17,15 +17,15 @@ public class Basehealthbar : MonoBehaviour
     {
         if(!GetComponentInParent<Base>().Istation() && GetComponentInParent<Base>().Isinvuln())
         {
-            bruh.text = "Invulnerable";
+            healthText.text = "Invulnerable";
             return;
         }
         if(Besa.basehealth <= 0)
         {
-            bruh.text = "*_*";
+            healthText.text = "*_*";
             return;
         }
-            bruh.text = Besa.basehealth.ToString();
+            healthText.text = Besa.basehealth.ToString();
     }
 
     [Photon.Pun.PunRPC]

@@ -122,9 +122,9 @@ public class camerafollow : MonoBehaviour
     public void youdedson()
     {
         ded = true;
-        StartCoroutine(deathercimt());
+        StartCoroutine(deathtimer());
     }
-    IEnumerator deathercimt()
+    IEnumerator deathtimer()
     {
         yield return new WaitForSeconds(5);
         ded = false;

@@ -3,25 +3,25 @@ using UnityEngine;
 public class railspheretextbar : MonoBehaviour
 {
     public railspherecombat RSC;
-    TextMesh bruh;
+    TextMesh healthText;
     // Start is called before the first frame update
     void Start()
     {
         RSC = GetComponentInParent<railspherecombat>();
-        bruh = GetComponent<TextMesh>();
+        healthText = GetComponent<TextMesh>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        bruh.text = RSC.currentHealth.ToString();
+        healthText.text = RSC.currentHealth.ToString();
         if (RSC.currentHealth <= 0)
         {
-            bruh.text = "*_*";
+            healthText.text = "*_*";
         }
         else if(RSC.currentHealth > 0)
         {
-            bruh.text = RSC.currentHealth.ToString();
+            healthText.text = RSC.currentHealth.ToString();
         }
     }
 }
